@@ -292,7 +292,7 @@ namespace DrawAStickman.Activities
                 var originalVolume = _audioManager.GetStreamVolume(Android.Media.Stream.Music);
                 int soundPoolSound;
                 _soundPoolSounds.TryGetValue(asset, out soundPoolSound);
-                _soundPool.Play(soundPoolSound, originalVolume, originalVolume, 1, 0, 1);
+                _killSoundQueue[asset] = _soundPool.Play(soundPoolSound, originalVolume, originalVolume, 1, 0, 1);
             }
 
             public void PauseSound(string index)
