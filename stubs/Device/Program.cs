@@ -126,7 +126,7 @@ public static class Program
         if (view is WebView page)
             screen.Append($" page {page.Url}, scale {page.InitialScale}")
                 .Append(page.Settings.GetPluginState() == WebSettings.PluginState.On ? ", plug-ins on" : "")
-                .Append(page.Settings.BuiltInZoomControls ? ", zoom controls" : "")
+                .Append(page.Settings.SupportZoom && page.Settings.BuiltInZoomControls ? ", zoom controls" : "")
                 .Append(page.Paused ? ", paused" : "");
         screen.AppendLine();
         foreach (var child in (view as ViewGroup)?.Children ?? new List<View>()) Print(screen, child, indent + "  ");

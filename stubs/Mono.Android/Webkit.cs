@@ -19,12 +19,12 @@ namespace Android.Webkit
         public enum PluginState { Off, On }
 
         PluginState _pluginState;
-        public bool JavaScriptEnabled, JavaScriptCanOpenWindowsAutomatically, UseWideViewPort, LoadWithOverviewMode, BuiltInZoomControls;
+        public bool JavaScriptEnabled, JavaScriptCanOpenWindowsAutomatically, UseWideViewPort, LoadWithOverviewMode, BuiltInZoomControls, SupportZoom;
         public ZoomDensity DefaultZoom;
         public CacheModes CacheMode;
 
         public void SetLayoutAlgorithm(LayoutAlgorithm l) { }
-        public void SetSupportZoom(bool support) { }
+        public void SetSupportZoom(bool support) => SupportZoom = support;
         public void SetRenderPriority(RenderPriority priority) { }
         public void SetPluginState(PluginState state) => _pluginState = state;
         public PluginState GetPluginState() => _pluginState;

@@ -23,6 +23,7 @@ namespace DrawAStickman.Tests
             Assert.Contains("dialog \"Back to main menu?\"", Program.Do("js Home"));
             Assert.Contains("page http://localhost/", Program.Do("js LoadUrl http://localhost/"));
             Assert.Contains("page file:///android_asset/Episode2/index.html", Program.Do("js ReloadIndex"));
+            Assert.Contains("zoom controls", Program.Do("js UnlockZoom"));
         }
     }
 }

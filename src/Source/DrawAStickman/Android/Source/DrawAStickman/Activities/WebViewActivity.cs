@@ -365,8 +365,11 @@ namespace DrawAStickman.Activities
             [JavascriptInterface, Export("ReloadIndex")]
             public void ReloadIndex()
             {
-                _view.ClearView();
-                _view.LoadUrl("file:///android_asset/Episode2/index.html");
+                _context.RunOnUiThread(() =>
+                {
+                    _view.ClearView();
+                    _view.LoadUrl("file:///android_asset/Episode2/index.html");
+                });
             }
 
             [JavascriptInterface, Export("GetScreenWidth")]
@@ -396,7 +399,7 @@ namespace DrawAStickman.Activities
             [JavascriptInterface, Export("LoadUrl")]
             public void LoadUrl(string url)
             {
-                _view.LoadUrl(url);
+                _context.RunOnUiThread(() => _view.LoadUrl(url));
             }
 
             [JavascriptInterface, Export("Home")]
@@ -418,8 +421,12 @@ namespace DrawAStickman.Activities
             [JavascriptInterface, Export("UnlockZoom")]
             public void UnlockZoom()
             {
-                _view.Settings.DefaultZoom = WebSettings.ZoomDensity.Far;
-                _view.Settings.BuiltInZoomControls = true;
+                _context.RunOnUiThread(() =>
+                {
+                    _view.Settings.DefaultZoom = WebSettings.ZoomDensity.Far;
+                    _view.Settings.SetSupportZoom(true);
+                    _view.Settings.BuiltInZoomControls = true;
+                });
             }
 
             protected override void Dispose(bool disposing)
