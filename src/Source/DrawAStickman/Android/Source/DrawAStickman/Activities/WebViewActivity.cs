@@ -259,7 +259,7 @@ namespace DrawAStickman.Activities
             AudioManager _audioManager;
             Context _context;
             List<string> _availableSounds = new List<string>();
-            Dictionary<string, int> _killSoundQueue = new Dictionary<string, int>();
+            Dictionary<string, int> _streamIds = new Dictionary<string, int>();
 
             public SoundManager(Context context)
             {
@@ -281,29 +281,29 @@ namespace DrawAStickman.Activities
             
             void AddSound(string file)
             {
-                var index = System.IO.Path.GetFileName(file);
-                _availableSounds.Add(System.IO.Path.GetFileName(index));
-                _soundPoolSounds.Add(index, _soundPool.Load(_context.Assets.OpenFd(file), 1));
+                var name = System.IO.Path.GetFileName(file);
+                _availableSounds.Add(name);
+                _soundPoolSounds.Add(name, _soundPool.Load(_context.Assets.OpenFd(file), 1));
             }
 
-            public void PlaySound(string index)
+            public void PlaySound(string assetName)
             {
-                var asset = System.IO.Path.GetFileName(index);
-                var originalVolume = _audioManager.GetStreamVolume(Android.Media.Stream.Music);
+                var asset = System.IO.Path.GetFileName(assetName);
+                var volume = _audioManager.GetStreamVolume(Android.Media.Stream.Music);
                 int soundPoolSound;
                 _soundPoolSounds.TryGetValue(asset, out soundPoolSound);
-                _killSoundQueue[asset] = _soundPool.Play(soundPoolSound, originalVolume, originalVolume, 1, 0, 1);
+                _streamIds[asset] = _soundPool.Play(soundPoolSound, volume, volume, 1, 0, 1);
             }
 
-            public void PauseSound(string index)
+            public void PauseSound(string assetName)
             {
-                var asset = System.IO.Path.GetFileName(index);
+                var asset = System.IO.Path.GetFileName(assetName);
 
-                if(_killSoundQueue.ContainsKey(asset))
+                if(_streamIds.ContainsKey(asset))
                 {
-                    int soundPoolSound;
-                    _killSoundQueue.TryGetValue(asset, out soundPoolSound);
-                    _soundPool.Pause(soundPoolSound);
+                    int streamId;
+                    _streamIds.TryGetValue(asset, out streamId);
+                    _soundPool.Pause(streamId);
                 }
             }
 
