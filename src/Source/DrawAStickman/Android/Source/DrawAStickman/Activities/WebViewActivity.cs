@@ -29,7 +29,7 @@ namespace DrawAStickman.Activities
         MyWebView _webView;
         SoundPool _soundPool;
         AudioManager _audioManager;
-        WebAppInterface _webAppInteface;
+        WebAppInterface _webAppInterface;
         MyWebViewClient _webViewClient;
         MediaPlayer _mediaPlayer;
         Dialog _backDialog;
@@ -61,8 +61,8 @@ namespace DrawAStickman.Activities
             _episode = Intent.GetIntExtra(EpisodesActivity.Episode, 0);
 
             _webView.SetWebViewClient(_webViewClient = new MyWebViewClient(this));
-            _webAppInteface = new WebAppInterface(this, ref _webView, new SoundManager(this));
-            _webView.AddJavascriptInterface(_webAppInteface, "Android");
+            _webAppInterface = new WebAppInterface(this, _webView, new SoundManager(this));
+            _webView.AddJavascriptInterface(_webAppInterface, "Android");
             _webView.SetOnLongClickListener(new WebViewLongClick());
             _webView.SetScrollContainer(false);
             _webView.VerticalScrollBarEnabled = false;
@@ -167,10 +167,10 @@ namespace DrawAStickman.Activities
                 _soundPool = null;
             }
 
-            if(_webAppInteface != null)
+            if(_webAppInterface != null)
             {
-                _webAppInteface.Dispose();
-                _webAppInteface = null;
+                _webAppInterface.Dispose();
+                _webAppInterface = null;
             }
 
             base.OnDestroy();
@@ -336,7 +336,7 @@ namespace DrawAStickman.Activities
             MyWebView _view;
             Activity _context;
 
-            public WebAppInterface(Activity context, ref MyWebView view, SoundManager soundManager)
+            public WebAppInterface(Activity context, MyWebView view, SoundManager soundManager)
             {
                 _context = context;
                 _soundManager = soundManager;
