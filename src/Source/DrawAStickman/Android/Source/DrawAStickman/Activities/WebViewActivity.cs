@@ -242,10 +242,10 @@ namespace DrawAStickman.Activities
                 Settings.SetSupportZoom(false);
                 Settings.BuiltInZoomControls = false;
 
-                float scale = dm.WidthPixels / (float)_width;
-                float scale2 = dm.HeightPixels / (float)_height;
+                float widthScale = dm.WidthPixels / (float)_width;
+                float heightScale = dm.HeightPixels / (float)_height;
 
-                SetInitialScale((int)((scale <= scale2 ? scale : scale2) * 100));
+                SetInitialScale((int)((widthScale <= heightScale ? widthScale : heightScale) * 100));
                 Settings.SetRenderPriority(Android.Webkit.WebSettings.RenderPriority.High);
                 Settings.CacheMode = CacheModes.NoCache;
                 SoundEffectsEnabled = true;
