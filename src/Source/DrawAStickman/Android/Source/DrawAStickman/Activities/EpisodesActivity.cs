@@ -50,7 +50,7 @@ namespace DrawAStickman.Activities
             _locked = FindViewById<ImageView>(Resource.Id.Episode2_Image);
             _price = FindViewById<TextView>(Resource.Id.PriceTag);
 
-            _price.TextChanged += (e, o) =>
+            _price.TextChanged += (sender, e) =>
             {
                 _price.Invalidate();
                 _price.Gravity = GravityFlags.Center;
